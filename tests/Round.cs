@@ -26,6 +26,16 @@ static class Round
 
 	public static GameObject[] All(string name) => Engine.objects.Where(g => g.name == name).ToArray();
 
+	/// <summary>
+	/// Fires one bullet to the right and lets it fly well clear of Dipsy.
+	/// </summary>
+	public static GameObject BulletInFlight()
+	{
+		Program.Play("13 900 384 left");
+		Program.Play("40 900 384");
+		return Find("Bullet");
+	}
+
 	public static T Spawn<T>(float x, float y) where T : Thinkie
 	{
 		Thinkie prefab = Find("ThinkieGenerator").GetComponent<ThinkieGenerator>().thinkies.OfType<T>().First();

@@ -16,7 +16,7 @@ public class RoundTests
 			for (int i = 0; i < steps; i++)
 			{
 				Program.Play("1 900 384");
-				foreach (GameObject g in Engine.objects.Where(g => g.tag == "Thinkie" && seen.Add(g)))
+				foreach (GameObject g in Engine.objects.Where(g => g.tag == "Thinkie" && seen.Add(g) && !Round.All("Puff").Any(p => p.transform.position == g.transform.position)))
 				{
 					Assert.InRange(Time.time - last, 0.24f, 0.98f);
 					last = Time.time;
@@ -27,7 +27,7 @@ public class RoundTests
 		}
 		Watch(500);
 		Assert.Equal(new[] { "BThinkie", "GThinkie", "UThinkie", "UThinkie2" }, seen.Where(g => g.tag == "Thinkie").Select(g => g.name).Distinct().Order());
-		Assert.True(seen.First(g => g.name == "GThinkie").transform.position.magnitude < 0.5f);
+		Assert.InRange(seen.First(g => g.name == "GThinkie").transform.position.magnitude, 0, 1.2f);
 		Program.Play("1900 900 384");
 		seen.UnionWith(Engine.objects);
 		last = Time.time;

@@ -1,5 +1,6 @@
 // A stand-in for the Unity engine, not the engine: it runs the scripts' messages in fixed steps of
-// Time.deltaTime, with their objects, transforms, coroutines and level loads (../shared/design.md).
+// Time.deltaTime, with their objects, transforms, box colliders, coroutines and level loads
+// (../shared/design.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace UnityEngine
 		public static int steps, nextLevel = -1;
 		public static bool quit;
 		static List<(MonoBehaviour owner, IEnumerator routine, float wake)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		public static void Step()
@@ -29,6 +31,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 				Send(b, "FixedUpdate");
+			Physics();
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 				Send(b, "Update");
 			foreach (var r in routines.ToArray())
@@ -53,6 +56,7 @@ namespace UnityEngine
 				g.live = false;
 			objects.Clear();
 			routines.Clear();
+			touching.Clear();
 			nextLevel = -1;
 			output("load level " + level);
 			levels[level]();
@@ -95,6 +99,56 @@ namespace UnityEngine
 		static MonoBehaviour[] Behaviours()
 		{
 			return objects.Where(g => g.live && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+		}
+
+		/// <summary>
+		/// Overlapping colliders: trigger messages where either is a trigger, else collision messages, to both.
+		/// </summary>
+		static void Physics()
+		{
+			BoxCollider2D[] boxes = objects.Where(g => g.live && g.activeInHierarchy).Select(g => g.GetComponent<BoxCollider2D>()).Where(c => c != null && c.enabled).ToArray();
+			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < boxes.Length; i++)
+				for (int j = i + 1; j < boxes.Length; j++)
+					if (Overlap(Corners(boxes[i]), Corners(boxes[j])))
+						now.Add((boxes[i], boxes[j]));
+			foreach ((Collider2D a, Collider2D b) in now)
+			{
+				bool trigger = a.isTrigger || b.isTrigger;
+				string kind = trigger ? "OnTrigger" : "OnCollision";
+				object toA = trigger ? b : new Collision2D { gameObject = b.gameObject };
+				object toB = trigger ? a : new Collision2D { gameObject = a.gameObject };
+				foreach (string phase in touching.Contains((a, b)) ? new[] { "Stay2D" } : new[] { "Enter2D", "Stay2D" })
+				{
+					Tell(a.gameObject, kind + phase, toA);
+					Tell(b.gameObject, kind + phase, toB);
+				}
+			}
+			touching = now;
+		}
+
+		static Vector3[] Corners(BoxCollider2D box)
+		{
+			Vector3 s = box.transform.lossyScale;
+			float w = Math.Abs(box.size.x * s.x) / 2, h = Math.Abs(box.size.y * s.y) / 2;
+			return new[] { new Vector3(-w, -h, 0), new Vector3(w, -h, 0), new Vector3(w, h, 0), new Vector3(-w, h, 0) }
+				.Select(c => box.transform.position + Transform.Turn(c, box.transform.eulerAngles.z)).ToArray();
+		}
+
+		/// <summary>
+		/// Whether two convex outlines overlap: no edge of either separates them.
+		/// </summary>
+		static bool Overlap(Vector3[] a, Vector3[] b)
+		{
+			foreach (Vector3[] shape in new[] { a, b })
+				for (int i = 0; i < shape.Length; i++)
+				{
+					Vector3 edge = shape[(i + 1) % shape.Length] - shape[i];
+					Func<Vector3, float> along = p => p.y * edge.x - p.x * edge.y;
+					if (a.Max(along) < b.Min(along) || b.Max(along) < a.Min(along))
+						return false;
+				}
+			return true;
 		}
 
 		internal static void Tell(GameObject g, string message, object arg = null)
