@@ -17,6 +17,7 @@ static class Round
 		said.Clear();
 		Engine.output = said.Add;
 		Engine.quit = false;
+		Engine.steps = 0;
 		Input.was = new bool[3];
 		Program.Start(1);
 		Find("ThinkieGenerator").SetActive(thoughts);
