@@ -1,6 +1,6 @@
 // A stand-in for the Unity engine, not the engine: it runs the scripts' messages in fixed steps of
-// Time.deltaTime, with their objects, transforms, box colliders, coroutines and level loads
-// (../shared/design.md).
+// Time.deltaTime, with their objects, transforms, box colliders, mouse messages, coroutines and level
+// loads (../shared/design.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +18,7 @@ namespace UnityEngine
 		public static bool quit;
 		static List<(MonoBehaviour owner, IEnumerator routine, float wake)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		static Collider2D over;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		public static void Step()
@@ -32,6 +33,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 				Send(b, "FixedUpdate");
 			Physics();
+			Mouse();
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 				Send(b, "Update");
 			foreach (var r in routines.ToArray())
@@ -57,6 +59,7 @@ namespace UnityEngine
 			objects.Clear();
 			routines.Clear();
 			touching.Clear();
+			over = null;
 			nextLevel = -1;
 			output("load level " + level);
 			levels[level]();
@@ -106,7 +109,7 @@ namespace UnityEngine
 		/// </summary>
 		static void Physics()
 		{
-			BoxCollider2D[] boxes = objects.Where(g => g.live && g.activeInHierarchy).Select(g => g.GetComponent<BoxCollider2D>()).Where(c => c != null && c.enabled).ToArray();
+			BoxCollider2D[] boxes = Boxes();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++)
@@ -125,6 +128,30 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
+		}
+
+		/// <summary>
+		/// The collider under the mouse gets OnMouseEnter as it comes, OnMouseExit as it leaves, OnMouseUp when button 0 is let go.
+		/// </summary>
+		static void Mouse()
+		{
+			Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			BoxCollider2D hit = Boxes().FirstOrDefault(c => Overlap(Corners(c), new[] { p }));
+			if (hit != over)
+			{
+				if (over != null)
+					Tell(over.gameObject, "OnMouseExit");
+				if (hit != null)
+					Tell(hit.gameObject, "OnMouseEnter");
+				over = hit;
+			}
+			if (hit != null && Input.GetMouseButtonUp(0))
+				Tell(hit.gameObject, "OnMouseUp");
+		}
+
+		static BoxCollider2D[] Boxes()
+		{
+			return objects.Where(g => g.live && g.activeInHierarchy).Select(g => g.GetComponent<BoxCollider2D>()).Where(c => c != null && c.enabled).ToArray();
 		}
 
 		static Vector3[] Corners(BoxCollider2D box)
