@@ -37,7 +37,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 				Send(b, "Update");
 			foreach (var r in routines.ToArray())
-				if (!r.owner.gameObject.live || Time.time >= r.wake - 0.0001f)
+				if (!r.owner.gameObject.live || Time.time >= r.wake - 0.0001f) // past the wait, less float rounding
 				{
 					routines.Remove(r);
 					if (r.owner.gameObject.live)
@@ -73,7 +73,6 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject g)
 		{
 			Drop(g);
-			objects.Remove(g);
 			objects.RemoveAll(o => !o.live);
 			return g;
 		}
@@ -110,10 +109,11 @@ namespace UnityEngine
 		static void Physics()
 		{
 			BoxCollider2D[] boxes = Boxes();
+			Vector3[][] corners = boxes.Select(Corners).ToArray();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++)
-					if (Overlap(Corners(boxes[i]), Corners(boxes[j])))
+					if (Overlap(corners[i], corners[j]))
 						now.Add((boxes[i], boxes[j]));
 			foreach ((Collider2D a, Collider2D b) in now)
 			{
