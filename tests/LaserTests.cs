@@ -24,7 +24,7 @@ public class LaserTests
 		GThinkie good = Round.Spawn<GThinkie>(0, 8);
 		Program.Play("1 512 700");
 		Assert.True(good.burned);
-		Assert.NotEqual(Vector3.zero, Camera.main.transform.position + new Vector3(0, 0, 10));
+		Assert.True(Camera.main.transform.position != new Vector3(0, 0, -10));
 		Program.Play("13 900 384");
 		Assert.DoesNotContain(good.gameObject, Engine.objects);
 
