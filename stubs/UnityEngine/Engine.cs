@@ -156,10 +156,10 @@ namespace UnityEngine
 
 		static Vector3[] Corners(BoxCollider2D box)
 		{
-			Vector3 s = box.transform.lossyScale;
-			float w = Math.Abs(box.size.x * s.x) / 2, h = Math.Abs(box.size.y * s.y) / 2;
+			Vector3 s = box.transform.lossyScale, p = box.transform.position;
+			float w = Math.Abs(box.size.x * s.x) / 2, h = Math.Abs(box.size.y * s.y) / 2, z = box.transform.eulerAngles.z;
 			return new[] { new Vector3(-w, -h, 0), new Vector3(w, -h, 0), new Vector3(w, h, 0), new Vector3(-w, h, 0) }
-				.Select(c => box.transform.position + Transform.Turn(c, box.transform.eulerAngles.z)).ToArray();
+				.Select(c => p + Transform.Turn(c, z)).ToArray();
 		}
 
 		/// <summary>
