@@ -63,7 +63,7 @@ public static class Program
 	static void Level0()
 	{
 		Make("Main Camera", "MainCamera", null, 0, 0, -10).AddComponent<Camera>();
-		Show(Make("Hole")).AddComponent<Hole>();
+		Hole hole = Show(Make("Hole")).AddComponent<Hole>();
 		Box(Make("IdeaQueue", "IdeaQueue"), 1, 1, false).AddComponent<IdeaQueue>();
 
 		GameObject dipsy = Box(Show(Make("Dipsy", "Dipsy")), 1, 1, true);
@@ -94,7 +94,7 @@ public static class Program
 		ugly.puf = Engine.Prefab(puff).transform;
 		Make("ThinkieGenerator").AddComponent<ThinkieGenerator>().thinkies = new Thinkie[] { Thought<GThinkie>(corpse, true), bad, ugly, Thought<UThinkie2>(corpse, true) };
 
-		GameObject end = Make("EndButtons", "EndButtons");
+		GameObject end = hole.endButtons = Make("EndButtons", "EndButtons");
 		end.AddComponent<EndButtons>();
 		MakeButton(end, "Again", -2).isPlay = true;
 		MakeButton(end, "Quit", 2).isQuit = true;

@@ -23,7 +23,7 @@ public class Button : MonoBehaviour
 	/// Escape quits the application from any scene that has a button, whether or not the cursor is
 	/// over it.
 	/// </summary>
-	void FixedUpdate()
+	void Update()
 	{
 		if (Input.GetKeyDown (KeyCode.Escape))
 		{

@@ -36,7 +36,7 @@ public class Dipsy : MonoBehaviour
 		lightCountdown = 0;
 	}
 
-	void FixedUpdate () 
+	void Update () 
 	{
 		// Projects the mouse direction onto the orbit circle, so the figure always sits at
 		// ORBIT_RADIUS from the origin.
@@ -127,7 +127,7 @@ public class Dipsy : MonoBehaviour
 	
 	public void Fire()
 	{
-		// Only weapon 0 shoots bullets; weapon 1 is the laser, driven from FixedUpdate.
+		// Only weapon 0 shoots bullets; weapon 1 is the laser, driven from Update.
 		if (currentWeaponId == 0 && countdown >= weaponFrequency[0])
 		{
 			countdown = 0;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class EndButtons : MonoBehaviour
 {
 	/// <summary>
-	/// Empty; holds the EndButtons tag that Hole looks up.
+	/// Empty; sits on the end buttons' object, which Hole turns on.
 	/// </summary>
 	void Start ()
 	{

@@ -3,6 +3,7 @@ using UnityEngine;
 public class Hole : MonoBehaviour
 {
 	private float startTime, rotationSpeed, scaleFactor;
+	public GameObject endButtons;
 	
 	void Start ()
 	{
@@ -21,7 +22,7 @@ public class Hole : MonoBehaviour
         // Exact equality holds once the clamped lerp saturates, so this runs every frame from then
         // on.
         if (scaleFactor == Constants.HOLE_MIN_SCALE)
-			GameObject.FindGameObjectWithTag("EndButtons").gameObject.SetActive(true);
+			endButtons.SetActive(true);
 		
 		transform.eulerAngles = new Vector3 (0, 0, transform.eulerAngles.z + rotationSpeed);
 		transform.localScale = new Vector3 (scaleFactor, scaleFactor, scaleFactor);

@@ -40,7 +40,7 @@ public class LaserBeam : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Called every physics step while the laser is active; the transform argument is not used.
+	/// Called every frame while the laser is active; the transform argument is not used.
 	/// </summary>
 	public void Fire(Transform t)
 	{

@@ -96,6 +96,7 @@ public abstract class Thinkie : MonoBehaviour
 		// The first child is assumed to hold the explosion effect.
 		transform.GetChild(0).gameObject.SetActive(true);
 		GetComponent<SpriteRenderer>().enabled = false;
+		collider2D.enabled = false;
 		// Freezes the thought; the object stays alive 3 seconds so the effect can play.
 		isArrived = true;
 		StartCoroutine  ("DestroyThinkie");

@@ -17,7 +17,11 @@ public class ThoughtTests
 		Assert.NotNull(Round.Find("ThinkieCorpse"));
 		Assert.True(bad.transform.GetChild(0).gameObject.activeSelf);
 		Assert.False(bad.renderer.enabled);
-		Program.Play("149 900 384");
+		Round.BulletInFlight();
+		Program.Play("40 900 384");
+		Assert.Single(Round.All("ThinkieCorpse"));
+		Assert.Single(Round.said, s => s.StartsWith("sound sfxShoot"));
+		Program.Play("56 900 384");
 		Assert.Contains(bad.gameObject, Engine.objects);
 		Program.Play("2 900 384");
 		Assert.DoesNotContain(bad.gameObject, Engine.objects);

@@ -274,7 +274,7 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			return Engine.objects.FirstOrDefault(g => g.live && g.tag == tag);
+			return Engine.objects.FirstOrDefault(g => g.live && g.activeInHierarchy && g.tag == tag);
 		}
 
 		internal GameObject Copy(Transform parent)
