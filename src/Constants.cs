@@ -28,7 +28,7 @@ public class Constants
     public static float CATCH_TIME_LIMIT = 0.48f;
     public static float BASIC_WEAPON_FREQUENCY = 0.24f;
     /// <summary>
-    /// Not read by the shown code; laser timing uses LASER_TIME_LIMIT.
+    /// Not read; laser timing uses LASER_TIME_LIMIT.
     /// </summary>
     public static float LASER_FREQUENCY = 0f;
     public static float LASER_BEAM_HEIGHT = 900f;

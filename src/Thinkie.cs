@@ -93,7 +93,7 @@ public abstract class Thinkie : MonoBehaviour
 	public void Boom()
 	{ 
 		Instantiate (corpse, transform.position, Quaternion.identity);
-		// The first child is assumed to hold the explosion effect.
+		// The first child holds the explosion effect.
 		transform.GetChild(0).gameObject.SetActive(true);
 		GetComponent<SpriteRenderer>().enabled = false;
 		collider2D.enabled = false;
